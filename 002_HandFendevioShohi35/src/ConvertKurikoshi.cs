@@ -226,5 +226,49 @@ namespace Hand.Fendevio.Shohi35
                 throw;
             }
         }
+    
+
+        /// <summary>
+        /// 申告内容取込共通２
+        /// </summary>
+        static public void KurikoshiCommon2(DataManager D)
+        {
+            try
+            {
+                // 前の期の提出年月日は新しい期へ持ち越さない
+                D.DeleteValue("X_TEISYUTSUDAYyy");
+                D.DeleteValue("X_TEISYUTSUDAYmm");
+                D.DeleteValue("X_TEISYUTSUDAYdd");
+            }
+            catch
+            {
+                throw;
+            }
+        }
+
+        /// <summary>
+        /// 申告内容取込共通３
+        /// </summary>
+        static public void KurikoshiCommon3(DataManager D, ShinkokuKubunCD shinkokuKubunCD, Boolean Yotei_ = false)
+        {
+            try
+            {
+                // 修正申告・更正の請求の修正点は新しい期へ持ち越さない
+                if (shinkokuKubunCD == ShinkokuKubunCD.修正申告 || shinkokuKubunCD == ShinkokuKubunCD.更正の請求)
+                {
+                    D["S31000_T_7_1_9"].SS = "0";
+                    D["S33000_T_7_1_9"].SS = "0";
+                    D["S31000_T_7_1_10"].SS = "0";
+                    D["S33000_T_7_1_10"].SS = "0";
+                }
+
+                // 予定申告データは申告不要等のまま、それ以外は確定申告として繰り越す（K01000_T_1_1_14 は繰越し１で 0）
+                if (Yotei_ != true) D["X_SHINKOKUKBNkubunCD"].SS = System.Convert.ToString((Int32)ShinkokuKubunCD.確定申告);
+            }
+            catch
+            {
+                throw;
+            }
+        }
     }
 }
