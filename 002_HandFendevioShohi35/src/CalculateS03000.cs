@@ -339,7 +339,7 @@ namespace Hand.Fendevio.Shohi35
                 // ratio goes through RoundDown first, so the last digits can differ from the
                 // direct division path.
                 D["S03000_T_1_1_21"].C = Utility.RoundDown((Decimal)D["SITRAN_T_1_8_3"].I == 0 ?
-                                            D["S03000_T_1_1_20"].C * Utility.RoundDown(22m / 78m, -11) :
+                                            D["S03000_T_1_1_20"].C * Utility.RoundDown(22m / 78m, 11) :
                                             D["S03000_T_1_1_20"].C * 22 / 78,
                                              2);
             }
@@ -347,7 +347,7 @@ namespace Hand.Fendevio.Shohi35
             {
                 // With this ratio, 630,000 gives 170,000.
                 D["S03000_T_1_1_21"].C = Utility.RoundDown((Decimal)D["SITRAN_T_1_8_3"].I == 0 ?
-                                            D["S03000_T_1_1_20"].C * Utility.RoundDown(17m / 63m, -11) :
+                                            D["S03000_T_1_1_20"].C * Utility.RoundDown(17m / 63m, 11) :
                                             D["S03000_T_1_1_20"].C * 17 / 63,
                                              2);
             }

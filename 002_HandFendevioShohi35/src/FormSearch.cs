@@ -1,9 +1,6 @@
 using System;
 using System.Windows.Forms;
 using Hand.Fendevio.Lambda;
-using Infragistics.Win.UltraWinTree;
-using Infragistics.Win.UltraWinGrid;
-using Infragistics.Win.UltraWinToolbars;
 
 namespace Hand.Fendevio.Shohi35
 {

@@ -1,14 +1,10 @@
 using System;
 using System.Data;
 using System.Windows.Forms;
-using Infragistics.Win;
-using Infragistics.Win.UltraWinGrid;
 using Infragistics.Win.UltraWinToolbars;
-using Infragistics.Win.UltraWinTree;
 
 using Hand.Fendevio.Lambda;
 using Hand.Fendevio.FendevioCommon2;
-using Hand.Fendevio.MyNumber;
 using Hand.Fendevio.SchemaCheck;
 
 namespace Hand.Fendevio.Shohi35

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using Hand.Fendevio.Lambda;
 using Hand.Fendevio.FendevioCommon2;
 using Infragistics.Win.UltraWinToolbars;
-using Hand.Fendevio.Hojin16;
 
 namespace Hand.Fendevio.Shohi35
 {

@@ -61,7 +61,7 @@ namespace Hand.Fendevio.Shohi35
 
         // プレビュー表示.
         // -----------------------------------------------------------
-        public void Preview(string id_, int rowIndex_, FormMain formMain_)
+        public void Preview(string id_, int rowIndex_ = -1, FormMain formMain_ = null)
         {
             // Created outside the try so the finally block can dispose it on every path, including
             // the early return when the caution message is declined.

@@ -4,7 +4,6 @@ using System.Drawing;
 
 using Hand.Fendevio.Lambda;
 using Hand.Fendevio.Lambda.Print;
-using Hand.Fendevio.Shohi35.Properties;
 using VB = Microsoft.VisualBasic;
 
 namespace Hand.Fendevio.Shohi35

@@ -11,7 +11,7 @@ namespace Hand.Fendevio.Lambda
     public class FormMainBase : Form
     {
         private readonly List<ICalculate> calculators = new List<ICalculate>();
-        private readonly ToolStripMenuItem menuForms = new ToolStripMenuItem("様式(&F)");
+        private readonly ToolStripMenuItem menuForms = new ToolStripMenuItem("様式(&Y)");
 
         /// <summary>The open return.</summary>
         public DataManager D { get; protected set; }
@@ -28,20 +28,20 @@ namespace Hand.Fendevio.Lambda
             KeyPreview = true;
             Size = new System.Drawing.Size(1024, 720);
             MenuStrip menu = new MenuStrip();
-            menu.Items.Add(Menu("ファイル(&F)",
+            menu.Items.Add(NewMenu("ファイル(&F)",
                 Item("新規作成(&N)", (s, e) => NewData()),
                 Item("開く(&O)...", (s, e) => OpenDataDialog()),
                 Item("保存(&S)", (s, e) => SaveDataDialog())));
             menu.Items.Add(menuForms);
-            menu.Items.Add(Menu("作成(&C)",
+            menu.Items.Add(NewMenu("作成(&C)",
                 Item("修正申告データ作成", (s, e) => SyuseiDataCreate()),
                 Item("予定申告データ作成", (s, e) => YoteiDataCreate()),
                 Item("ステータス編集", (s, e) => StatusEdit())));
-            menu.Items.Add(Menu("印刷(&P)",
+            menu.Items.Add(NewMenu("印刷(&P)",
                 Item("印刷プレビュー(&V)", (s, e) => { if (D != null) PrintPreview(ActiveFormId()); }),
                 Item("白紙印刷", (s, e) => { if (D != null) PrintHakushi(); }),
                 Item("OCR印刷", (s, e) => { if (D != null) PrintOCR(); })));
-            menu.Items.Add(Menu("ヘルプ(&H)",
+            menu.Items.Add(NewMenu("ヘルプ(&H)",
                 Item("ヘルプ(&H)", (s, e) => ShowHelpPage()),
                 Item("バージョン情報(&A)", (s, e) => ShowVersion())));
             MainMenuStrip = menu;
@@ -49,7 +49,7 @@ namespace Hand.Fendevio.Lambda
             KeyDown += (s, e) => { if (e.KeyCode == Keys.F1) ShowHelpPage(); };
         }
 
-        private static ToolStripMenuItem Menu(string text_, params ToolStripItem[] items_)
+        private static ToolStripMenuItem NewMenu(string text_, params ToolStripItem[] items_)
         {
             ToolStripMenuItem m = new ToolStripMenuItem(text_);
             m.DropDownItems.AddRange(items_);
@@ -108,6 +108,10 @@ namespace Hand.Fendevio.Lambda
         public void NewData()
         {
             DataManager dm = CreateDataManager();
+            // 新しいデータにはこのプログラムの版を記録する
+            dm["X_Nendo"].SS = dm.Edition.ToString();
+            dm["X_Ban"].SS = dm.Ban.ToString();
+            dm["X_Version"].SS = dm.Version;
             InitNewData(dm);
             SetData(dm);
         }
