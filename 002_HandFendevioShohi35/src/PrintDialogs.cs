@@ -15,16 +15,10 @@ namespace Hand.Fendevio.Shohi35
     }
 
     /// <summary>
-    /// 白紙印刷: prints a chosen form of the data on blank paper, its captions with it.
+    /// 白紙印刷・OCR印刷の共通部分: the chosen form's code goes through PrintShohi.ReID and PrintShohi.Load.
     /// </summary>
-    class PrintHakushiDialog : Lambda.Print.PrintSelectDialogBase
+    abstract class PrintFormSelectDialog : Lambda.Print.PrintSelectDialogBase
     {
-        public PrintHakushiDialog()
-        {
-            Text = "白紙印刷";
-            Mode = PrintMode.Hakushi;
-        }
-
         protected override PrintClass LoadPrint(string formId_)
         {
             string reid = string.Empty;
@@ -34,21 +28,26 @@ namespace Hand.Fendevio.Shohi35
     }
 
     /// <summary>
+    /// 白紙印刷: prints a chosen form of the data on blank paper, its captions with it.
+    /// </summary>
+    class PrintHakushiDialog : PrintFormSelectDialog
+    {
+        public PrintHakushiDialog()
+        {
+            Text = "白紙印刷";
+            Mode = PrintMode.Hakushi;
+        }
+    }
+
+    /// <summary>
     /// OCR印刷: prints a chosen form of the data for reading by OCR.
     /// </summary>
-    class PrintOCRDialog : Lambda.Print.PrintSelectDialogBase
+    class PrintOCRDialog : PrintFormSelectDialog
     {
         public PrintOCRDialog()
         {
             Text = "OCR印刷";
             Mode = PrintMode.OCR;
-        }
-
-        protected override PrintClass LoadPrint(string formId_)
-        {
-            string reid = string.Empty;
-            PrintShohi.ReID(formId_, ref reid, DataManager);
-            return PrintShohi.Load(reid, DataManager);
         }
     }
 }

@@ -68,25 +68,7 @@ namespace Hand.Fendevio.Shohi35
         public PrintKZDAIS(string id_, DataManager dm_)
             : base(id_, dm_)
         {
-            drawClasses.Add(new DrawKZDAIS(id_, PrintShohi.PRINTDATADLL, dm_));
-        }
-
-        private class DrawKZDAIS : DrawClass
-        {
-            public DrawKZDAIS(string id_, string printdll_, Hand.Fendevio.Lambda.DataManager dm_)
-                : base(id_, printdll_, dm_)
-            {
-                // デリゲート追加
-                onJudgeJyoken += new judgeJyoken(JokenPrint);
-            }
-
-            private void JokenPrint(ref OutRecClass outrec_, DataManager dm_, int recno_)
-            {
-                if (outrec_.FieldName.ToString() == "X_SEIRIBANGO")
-                    outrec_.Text[0] = Strings.StrConv(outrec_.Text[0], VbStrConv.Wide, 0);
-                else if (outrec_.Jyoken.個別判定要素.Equals("年号"))
-                    outrec_.Text[0] = Utility.GengoFromShort(outrec_.Text[0]);
-            }
+            drawClasses.Add(new DrawKihonClass(id_, PrintShohi.PRINTDATADLL, dm_));
         }
     }
 
@@ -98,25 +80,7 @@ namespace Hand.Fendevio.Shohi35
         public PrintKZDAIA(string id_, DataManager dm_)
             : base(id_, dm_)
         {
-            drawClasses.Add(new DrawKZDAIA(id_, PrintShohi.PRINTDATADLL, dm_));
-        }
-
-        private class DrawKZDAIA : DrawClass
-        {
-            public DrawKZDAIA(string id_, string printdll_, Hand.Fendevio.Lambda.DataManager dm_)
-                : base(id_, printdll_, dm_)
-            {
-                // デリゲート追加
-                onJudgeJyoken += new judgeJyoken(JokenPrint);
-            }
-
-            private void JokenPrint(ref OutRecClass outrec_, DataManager dm_, int recno_)
-            {
-                if (outrec_.FieldName.ToString() == "X_SEIRIBANGO")
-                    outrec_.Text[0] = Strings.StrConv(outrec_.Text[0], VbStrConv.Wide, 0);
-                else if (outrec_.Jyoken.個別判定要素.Equals("年号"))
-                    outrec_.Text[0] = Utility.GengoFromShort(outrec_.Text[0]);
-            }
+            drawClasses.Add(new DrawKihonClass(id_, PrintShohi.PRINTDATADLL, dm_));
         }
     }
 
@@ -128,25 +92,28 @@ namespace Hand.Fendevio.Shohi35
         public PrintDSOUFU(string id_, DataManager dm_)
             : base(id_, dm_)
         {
-            drawClasses.Add(new DrawDSOUFU(id_, PrintShohi.PRINTDATADLL, dm_));
+            drawClasses.Add(new DrawKihonClass(id_, PrintShohi.PRINTDATADLL, dm_));
+        }
+    }
+
+    /// <summary>
+    /// 代理人情報・電子媒体送付書の印刷処理クラス: 整理番号は全角、年号は元号名で印字する
+    /// </summary>
+    class DrawKihonClass : DrawClass
+    {
+        public DrawKihonClass(string id_, string printdll_, Hand.Fendevio.Lambda.DataManager dm_)
+            : base(id_, printdll_, dm_)
+        {
+            // デリゲート追加
+            onJudgeJyoken += new judgeJyoken(JokenPrint);
         }
 
-        private class DrawDSOUFU : DrawClass
+        private void JokenPrint(ref OutRecClass outrec_, DataManager dm_, int recno_)
         {
-            public DrawDSOUFU(string id_, string printdll_, Hand.Fendevio.Lambda.DataManager dm_)
-                : base(id_, printdll_, dm_)
-            {
-                // デリゲート追加
-                onJudgeJyoken += new judgeJyoken(JokenPrint);
-            }
-
-            private void JokenPrint(ref OutRecClass outrec_, DataManager dm_, int recno_)
-            {
-                if (outrec_.FieldName.ToString() == "X_SEIRIBANGO")
-                    outrec_.Text[0] = Strings.StrConv(outrec_.Text[0], VbStrConv.Wide, 0);
-                else if (outrec_.Jyoken.個別判定要素.Equals("年号"))
-                    outrec_.Text[0] = Utility.GengoFromShort(outrec_.Text[0]);
-            }
+            if (outrec_.FieldName.ToString() == "X_SEIRIBANGO")
+                outrec_.Text[0] = Strings.StrConv(outrec_.Text[0], VbStrConv.Wide, 0);
+            else if (outrec_.Jyoken.個別判定要素.Equals("年号"))
+                outrec_.Text[0] = Utility.GengoFromShort(outrec_.Text[0]);
         }
     }
 
@@ -158,23 +125,7 @@ namespace Hand.Fendevio.Shohi35
         public PrintDATLST(string id_, DataSet ds_)
             : base(id_, ds_)
         {
-            drawClasses.Add(new DrawDATLST(id_, PrintShohi.PRINTDATADLL, ds_));
-        }
-
-        private class DrawDATLST : DrawClass
-        {
-            public DrawDATLST(string id_, string printdll_, DataSet ds_)
-                : base(id_, printdll_, ds_)
-            {
-                //１ページあたり４０行
-                MaxPageNo = (PrintUtility.RecordCount(ds_.Tables[0], "") + 39) / 40;
-
-                //データが一つも無くても、とりあえず１枚は印刷することにしている
-                if (MaxPageNo == 0) MaxPageNo = 1;
-
-                DataRows = new DataRow[1][];
-                DataRows[0] = ds_.Tables[0].Select();
-            }
+            drawClasses.Add(new DrawListClass(id_, PrintShohi.PRINTDATADLL, ds_));
         }
     }
 
@@ -186,23 +137,26 @@ namespace Hand.Fendevio.Shohi35
         public PrintLOGLST(string id_, DataSet ds_)
             : base(id_, ds_)
         {
-            drawClasses.Add(new DrawLOGLST(id_, PrintShohi.PRINTDATADLL, ds_));
+            drawClasses.Add(new DrawListClass(id_, PrintShohi.PRINTDATADLL, ds_));
         }
+    }
 
-        private class DrawLOGLST : DrawClass
+    /// <summary>
+    /// 一覧の印刷処理クラス: the rows of the first table of the DataSet, 40 a page
+    /// </summary>
+    class DrawListClass : DrawClass
+    {
+        public DrawListClass(string id_, string printdll_, DataSet ds_)
+            : base(id_, printdll_, ds_)
         {
-            public DrawLOGLST(string id_, string printdll_, DataSet ds_)
-                : base(id_, printdll_, ds_)
-            {
-                //１ページあたり４０行
-                MaxPageNo = (PrintUtility.RecordCount(ds_.Tables[0], "") + 39) / 40;
+            //１ページあたり４０行
+            MaxPageNo = (PrintUtility.RecordCount(ds_.Tables[0], "") + 39) / 40;
 
-                //データが一つも無くても、とりあえず１枚は印刷することにしている
-                if (MaxPageNo == 0) MaxPageNo = 1;
+            //データが一つも無くても、とりあえず１枚は印刷することにしている
+            if (MaxPageNo == 0) MaxPageNo = 1;
 
-                DataRows = new DataRow[1][];
-                DataRows[0] = ds_.Tables[0].Select();
-            }
+            DataRows = new DataRow[1][];
+            DataRows[0] = ds_.Tables[0].Select();
         }
     }
 }
