@@ -1,4 +1,5 @@
 using System.Data;
+using System.Drawing;
 using Hand.Fendevio.Lambda;
 using Hand.Fendevio.Lambda.Print;
 using Microsoft.VisualBasic;
@@ -157,6 +158,17 @@ namespace Hand.Fendevio.Shohi35
 
             DataRows = new DataRow[1][];
             DataRows[0] = ds_.Tables[0].Select();
+
+            // デリゲート追加
+            onJudgeJyoken += new judgeJyoken(JokenPrint);
+        }
+
+        /// <summary>
+        /// 各セルは１行で印字し、列の右端で切る（長いファイル名も先頭が見える）
+        /// </summary>
+        private void JokenPrint(ref OutRecClass outrec_, DataManager dm_, int recno_)
+        {
+            outrec_.Position = new StringFormat(StringFormatFlags.NoWrap);
         }
     }
 }

@@ -148,6 +148,7 @@ namespace ShohiDemo.Tests
             List<string> statuses = null;
             Menu<FormStatusEdit>("ステータス編集", f =>
             {
+                Assert.Equal("ステータス編集", f.Text);
                 ShowTestFolder(f);
                 f.DataList.SelectFile(path);
                 f.Status = "確認済";

@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Hand.Fendevio.Lambda;
@@ -111,14 +112,17 @@ namespace ShohiDemo.Tests
             using (FormMain f = new FormMain())
             {
                 f.D["K01000_T_1_1_28"].SS = "1";
+                int width = 0;
                 Func<PrintSelectDialogBase, HandDocument> choose = p =>
                 {
+                    width = p.Width;
                     ListBox list = p.Controls.OfType<ListBox>().First();
                     list.SelectedIndex = list.Items.Cast<DataRowView>().ToList().FindIndex(r => (string)r["Name"] == "S31000_SINKOKU");
                     return p.Document;
                 };
                 HandDocument hakushi = WithDialog<PrintHakushiDialog, HandDocument>(() => new PrintShohi(f.D).Hakushi(f), choose);
                 Assert.Equal(PrintMode.Hakushi, hakushi.PrintMode);
+                Assert.InRange(width, 1, f.Width); // centred on the main window, it lies within its width
                 Assert.Equal("S31001", hakushi.DrawClassList[0].ID);
                 HandDocument ocr = WithDialog<PrintOCRDialog, HandDocument>(() => new PrintShohi(f.D).OCR(f), choose);
                 Assert.Equal(PrintMode.OCR, ocr.PrintMode);
@@ -135,7 +139,10 @@ namespace ShohiDemo.Tests
             for (int i = 1; i <= 41; i++) t.Rows.Add("納税者" + i);
             HandDocument doc = WithDialog<PrintPreviewDialog, HandDocument>(() => new PrintShohi(ds, new MessageManager()).Preview("DATLST"), p => p.Document);
             Assert.Equal(2, doc.PageCount);
-            Assert.Equal(new[] { "納税者41" }, doc.DrawClassList[0].GetPrintFields(2).Select(r => r.Text[0]));
+            OutRecClass last = doc.DrawClassList[0].GetPrintFields(2).Single();
+            Assert.Equal("納税者41", last.Text[0]);
+            // A long file name stays on one line, cut at its column's edge, so its start shows.
+            Assert.True(last.Position.FormatFlags.HasFlag(StringFormatFlags.NoWrap));
             Assert.Equal("処理履歴一覧", PrintShohi.Load("LOGLST", ds).DocumentName);
         }
 

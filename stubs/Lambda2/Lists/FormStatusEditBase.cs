@@ -12,6 +12,7 @@ namespace Hand.Fendevio.Lambda
 
         public FormStatusEditBase()
         {
+            Text = "ステータス編集";
             Panel bar = new Panel { Dock = DockStyle.Bottom, Height = 32 };
             status.DropDownStyle = ComboBoxStyle.DropDownList;
             status.Items.AddRange(new object[] { "", "作成中", "確認待ち", "確認済", "申告済" });

@@ -39,7 +39,8 @@ namespace Hand.Fendevio.Lambda.Print
         {
             base.OnPrintPage(e);
             if (PageCount == 0) return;
-            DrawPage(e.Graphics, printed++);
+            // On paper the page goes as an image: libgdiplus scales a printer's text by its resolution a second time.
+            using (Bitmap page = PageImage(printed++, 300f)) e.Graphics.DrawImage(page, e.PageBounds);
             e.HasMorePages = printed < PageCount;
         }
 

@@ -149,7 +149,7 @@ namespace Hand.Fendevio.Lambda.Print
 
         public PrintSelectDialogBase()
         {
-            Size = new Size(1160, 760);
+            Size = new Size(960, 760);
             StartPosition = FormStartPosition.CenterParent;
             tools.Items.Add(new ToolStripButton("印刷", null, (s, e) => PrintDocument()));
             tools.Items.Add(new ToolStripButton("閉じる", null, (s, e) => Close()));
