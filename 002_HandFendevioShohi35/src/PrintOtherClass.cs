@@ -18,9 +18,9 @@ namespace Hand.Fendevio.Shohi35
         }
 
         /// <summary>
-        /// 基本情報の印刷処理クラス
+        /// 基本情報の印刷処理クラス: 整理番号・年号は代理人情報と同じ、区分と個人番号は独自に判定する
         /// </summary>
-        private class DrawK01000 : DrawClass
+        private class DrawK01000 : DrawKihonClass
         {
             public DrawK01000(string id_, string printdll_, Hand.Fendevio.Lambda.DataManager dm_)
                 : base(id_, printdll_, dm_)
@@ -33,9 +33,6 @@ namespace Hand.Fendevio.Shohi35
             {
                 switch (outrec_.FieldName.ToString())
                 {
-                    case "X_SEIRIBANGO":
-                        outrec_.Text[0] = Strings.StrConv(outrec_.Text[0], VbStrConv.Wide, 0);
-                        break;
                     case "K01000_T_1_1_14":
                         // 区分 0:確定 1:中間 2:修正確定 3:修正中間; printed for the code 0 as well.
                         if (outrec_.Text[0].Equals("1")) outrec_.Text[0] = "中間";
@@ -49,12 +46,6 @@ namespace Hand.Fendevio.Shohi35
                     case "K01000_T_1_1_47":
                         // 個人番号は各様式で印字設定に従って印字する
                         outrec_.IsPrint = false;
-                        break;
-                    default:
-                        if (outrec_.Jyoken.個別判定要素.Equals("年号"))
-                        {
-                            outrec_.Text[0] = Utility.GengoFromShort(outrec_.Text[0]);
-                        }
                         break;
                 }
             }
@@ -98,7 +89,7 @@ namespace Hand.Fendevio.Shohi35
     }
 
     /// <summary>
-    /// 代理人情報・電子媒体送付書の印刷処理クラス: 整理番号は全角、年号は元号名で印字する
+    /// 基本情報・代理人情報・電子媒体送付書の印刷処理クラス: 整理番号は全角、年号は元号名で印字する
     /// </summary>
     class DrawKihonClass : DrawClass
     {
