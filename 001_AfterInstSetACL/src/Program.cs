@@ -19,8 +19,8 @@ namespace AfterInstSetACL
             System.Text.StringBuilder lpszPath, int nFolder, bool fCreate);
         //---API---
 
-        //ACL設定
-        private static void SetACL(string Path_)
+        //ACL設定 (Right_: cacls の権限, 既定はフルコントロール)
+        private static void SetACL(string Path_, string Right_ = "F")
         {
             OperatingSystem osInfo = System.Environment.OSVersion;
             if (osInfo.Platform != PlatformID.Win32NT)
@@ -35,7 +35,7 @@ namespace AfterInstSetACL
                 psi.CreateNoWindow = true;
                 psi.UseShellExecute = false;
                 psi.WindowStyle = ProcessWindowStyle.Hidden;
-                psi.Arguments = "\"" + Path_ + "\" /T /E /G \"Authenticated Users\":F";
+                psi.Arguments = "\"" + Path_ + "\" /T /E /G \"Authenticated Users\":" + Right_;
 
                 Process p = new Process();
                 p.StartInfo = psi;
@@ -228,7 +228,7 @@ namespace AfterInstSetACL
 
                 string tmp5_ = Path.Combine(ctmp_, "CommonConfig.setting");
                 FileInfo fi5 = new FileInfo(tmp5_);
-                if (!fi5.Exists) fi5.Create();
+                if (!fi5.Exists) fi5.Create().Close();
 
                 string tmp9_ = Path.Combine(ctmp_, "MynumberConfig.setting");
                 fi5 = new FileInfo(tmp9_);
@@ -247,7 +247,7 @@ namespace AfterInstSetACL
 
                 string tmp22_ = Path.Combine(ctmp_, "Master.xml");
                 fi5 = new FileInfo(tmp22_);
-                if (!fi5.Exists) fi5.Create();
+                if (!fi5.Exists) fi5.Create().Close();
 
                 //データ保存用のフォルダ作成
                 string dfol_ = string.Empty;
@@ -299,7 +299,6 @@ namespace AfterInstSetACL
 
                     //マイドキュメントのACL権限設定
                     SetACLCurrentUser(dp_);
-                    SetACLEveryOne(dp_);
 
                     //魔法陣データの指定
                     dp_ = Path.Combine(dp_, "魔法陣");
@@ -329,7 +328,7 @@ namespace AfterInstSetACL
                 SetACL(ctmp_);
 
                 string stpath_ = Application.StartupPath;
-                SetACL(stpath_);
+                SetACL(stpath_, "R");
                 SetACL(dfol_);
                 SetACL(efol_);
                 SetACL(mfol_);
