@@ -466,36 +466,35 @@ namespace Hand.Fendevio.Shohi35
             D["H05100_T_1_4_11"].C = Utility.NegativeToZero(D["H05100_T_1_1_11"].C + D["H05100_T_1_2_11"].C + D["H05100_T_1_3_11"].C);
             D["H05100_T_1_4_12"].C = Utility.NegativeToZero(D["H05100_T_1_1_12"].C + D["H05100_T_1_2_12"].C + D["H05100_T_1_3_12"].C);
             D["H05100_T_1_4_6"].C = Utility.NegativeToZero(D["H05100_T_1_1_6"].C + D["H05100_T_1_2_6"].C + D["H05100_T_1_3_6"].C);
-            // Each type's share of total sales is a percentage truncated with RoundDown(..., -1),
-            // so it drops to a multiple of 10 (as RoundDown is used with a negative digit count
-            // here). Example: 7,890 / 10,000 × 100 = 78.9 gives 70. A zero total gives 0 instead
-            // of dividing, and the result is capped at 100.
-            D["H05100_T_1_5_7"].C = D["H05100_T_1_4_6"].C == 0 ? 0 : Utility.RoundDown(D["H05100_T_1_4_7"].C / D["H05100_T_1_4_6"].C * 100, -1);
+            // Each type's share of total sales is a percentage truncated to one decimal. Example:
+            // 7,890 / 10,000 × 100 = 78.9, which reaches the 75 % rule below. A zero total gives 0
+            // instead of dividing, and the result is capped at 100.
+            D["H05100_T_1_5_7"].C = D["H05100_T_1_4_6"].C == 0 ? 0 : Utility.RoundDown(D["H05100_T_1_4_7"].C / D["H05100_T_1_4_6"].C * 100, 1);
             if (D["H05100_T_1_5_7"].C > 100)
             {
                 D["H05100_T_1_5_7"].C = 100;
             }
-            D["H05100_T_1_5_8"].C = D["H05100_T_1_4_6"].C == 0 ? 0 : Utility.RoundDown(D["H05100_T_1_4_8"].C / D["H05100_T_1_4_6"].C * 100, -1);
+            D["H05100_T_1_5_8"].C = D["H05100_T_1_4_6"].C == 0 ? 0 : Utility.RoundDown(D["H05100_T_1_4_8"].C / D["H05100_T_1_4_6"].C * 100, 1);
             if (D["H05100_T_1_5_8"].C > 100)
             {
                 D["H05100_T_1_5_8"].C = 100;
             }
-            D["H05100_T_1_5_9"].C = D["H05100_T_1_4_6"].C == 0 ? 0 : Utility.RoundDown(D["H05100_T_1_4_9"].C / D["H05100_T_1_4_6"].C * 100, -1);
+            D["H05100_T_1_5_9"].C = D["H05100_T_1_4_6"].C == 0 ? 0 : Utility.RoundDown(D["H05100_T_1_4_9"].C / D["H05100_T_1_4_6"].C * 100, 1);
             if (D["H05100_T_1_5_9"].C > 100)
             {
                 D["H05100_T_1_5_9"].C = 100;
             }
-            D["H05100_T_1_5_10"].C = D["H05100_T_1_4_6"].C == 0 ? 0 : Utility.RoundDown(D["H05100_T_1_4_10"].C / D["H05100_T_1_4_6"].C * 100, -1);
+            D["H05100_T_1_5_10"].C = D["H05100_T_1_4_6"].C == 0 ? 0 : Utility.RoundDown(D["H05100_T_1_4_10"].C / D["H05100_T_1_4_6"].C * 100, 1);
             if (D["H05100_T_1_5_10"].C > 100)
             {
                 D["H05100_T_1_5_10"].C = 100;
             }
-            D["H05100_T_1_5_11"].C = D["H05100_T_1_4_6"].C == 0 ? 0 : Utility.RoundDown(D["H05100_T_1_4_11"].C / D["H05100_T_1_4_6"].C * 100, -1);
+            D["H05100_T_1_5_11"].C = D["H05100_T_1_4_6"].C == 0 ? 0 : Utility.RoundDown(D["H05100_T_1_4_11"].C / D["H05100_T_1_4_6"].C * 100, 1);
             if (D["H05100_T_1_5_11"].C > 100)
             {
                 D["H05100_T_1_5_11"].C = 100;
             }
-            D["H05100_T_1_5_12"].C = D["H05100_T_1_4_6"].C == 0 ? 0 : Utility.RoundDown(D["H05100_T_1_4_12"].C / D["H05100_T_1_4_6"].C * 100, -1);
+            D["H05100_T_1_5_12"].C = D["H05100_T_1_4_6"].C == 0 ? 0 : Utility.RoundDown(D["H05100_T_1_4_12"].C / D["H05100_T_1_4_6"].C * 100, 1);
             if (D["H05100_T_1_5_12"].C > 100)
             {
                 D["H05100_T_1_5_12"].C = 100;

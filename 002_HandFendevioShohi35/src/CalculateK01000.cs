@@ -259,8 +259,7 @@ namespace Hand.Fendevio.Shohi35
             {
                 if (D["K01000_T_1_1_32"].S == "一月ごと")
                 {
-                    if (D["X_KAZEIKIKANTOera"].C == 4 && D["X_KAZEIKIKANTOyy"].C == 31 && D["X_KAZEIKIKANTOmm"].C <= 03 ||
-                        (D["X_KAZEIKIKANTOera"].C == 4 && D["X_KAZEIKIKANTOyy"].C == 31 && D["X_KAZEIKIKANTOmm"].C == 04 && D["X_KAZEIKIKANTOdd"].C <= 30))
+                    if (D["X_KAZEIKIKANTOera"].C == 4 && D["X_KAZEIKIKANTOyy"].C == 31 && D["X_KAZEIKIKANTOmm"].C == 04 && D["X_KAZEIKIKANTOdd"].C <= 30)
                     {
                         D["K01000_T_2_1_4"].C = D["X_KAZEIKIKANTOyy"].C - 30;
                     }

@@ -26,11 +26,13 @@ namespace Hand.Fendevio.Shohi35
             // becomes "Hand.Fendevio.Shohi35.MenuData_Yotei.xml".
             string path = "Hand.Fendevio.Shohi35.MenuData" + (isYotei_ ? "_Yotei" : "") + ".xml";
 
-            Stream stream = assembly.GetManifestResourceStream(path);
-            StreamReader sr = new StreamReader(stream, Encoding.GetEncoding("UTF-8"));
-            // If the resource name matches nothing, stream is null and reading fails. A
-            // caller-supplied data set is also filled in here.
-            mainMenuDataSet_.ReadXml(sr);
+            using (Stream stream = assembly.GetManifestResourceStream(path))
+            using (StreamReader sr = new StreamReader(stream, Encoding.GetEncoding("UTF-8")))
+            {
+                // If the resource name matches nothing, stream is null and reading fails. A
+                // caller-supplied data set is also filled in here.
+                mainMenuDataSet_.ReadXml(sr);
+            }
 
             // Any existing MainMenu table is removed first, so Add does not fail on a duplicate
             // table name.

@@ -175,6 +175,7 @@ namespace Hand.Fendevio.Shohi35 {
                             case "S33001":
                                 outrec_.IsPrint = dm_["S33000_T_7_1_5"].I.Equals(0);
                                 break;
+                            case "S03000":
                             case "S03001":
                                 outrec_.IsPrint = dm_["S03000_T_1_1_29"].I.Equals(0);
                                 break;

@@ -173,6 +173,7 @@ namespace ShohiDemo.Tests
             Assert.Equal("令6/1/1-令6/1/31", NextPeriod(monthly + Date("X_KAZEIKIKANTO", 5, 12, 31)));
             Assert.Equal("令5/12/16-令6/1/15", NextPeriod(monthly + Date("X_KAZEIKIKANTO", 5, 12, 15)));
             Assert.Equal("令6/1/31-令6/2/29", NextPeriod(monthly + Date("X_KAZEIKIKANTO", 6, 1, 30)));
+            Assert.Equal("平31/4/1-平31/4/30", NextPeriod("K01000_T_1_1_60=平 K01000_T_1_1_61=平 K01000_T_1_1_31=0 K01000_T_1_1_32=一月ごと " + Date("X_KAZEIKIKANTO", 31, 3, 31)));
             const string quarterly = Reiwa + "K01000_T_1_1_31=0 K01000_T_1_1_32=三月ごと ";
             Assert.Equal("令5/11/16-令6/2/15", NextPeriod(quarterly + Date("X_KAZEIKIKANTO", 5, 11, 15)));
             Assert.Equal("令5/12/1-令6/2/29", NextPeriod(quarterly + Date("X_KAZEIKIKANTO", 5, 11, 30)));
@@ -204,6 +205,7 @@ namespace ShohiDemo.Tests
         {
             DataManager d = Run(new CalculateH05100(), Types14 + "M03001_T_2_3_5=8000 M03001_T_2_1_5=88000");
             Eq(d, "H05100_T_2_1_1 H05100_T_1_5_7 H05100_T_2_1_2 H05100_T_1_4_20 _21 _37", 0, 80, 1, 8400, 9000, 9000);
+            Eq(Run(new CalculateH05100(), Types14 + "M03001_T_2_3_5=7890 M03001_T_2_1_5=78900"), "H05100_T_1_5_7 H05100_T_2_1_2", 78.9m, 1);
         }
 
         [Fact]
@@ -261,11 +263,11 @@ namespace ShohiDemo.Tests
         public void S32000TakesTheSourceOfItsMode()
         {
             const string sources = "H01100_T_1_4_1=100 H04100_T_1_4_1=200 H66666_T_1_3_2=400 H01200_T_1_3_16=7 H01100_T_1_4_11=30000 H01100_T_1_4_12=50000 "
-                + "H04100_T_1_4_13=300 S31000_T_1_1_17=100 S31000_T_1_1_18=900 ";
-            const string keys = "S32000_T_2_1_1 S32000_T_1_1_1 _8 _20";
-            Eq(Run(new CalculateS32000(), sources + "K01000_T_1_1_27=1"), keys, 0, 100, 7, 20000);
-            Eq(Run(new CalculateS32000(), sources + "K01000_T_1_1_26=1"), keys, 1, 200, 0, 300);
-            Eq(Run(new CalculateS32000(), sources + "K01000_T_5_1_1=1 K01000_T_1_1_27=1"), keys, 2, 400, 0, 800);
+                + "H04100_T_1_4_13=300 S31000_T_1_1_17=100 S31000_T_1_1_18=900 H04100_T_1_4_5=50 H04100_T_1_4_19=60 ";
+            const string keys = "S32000_T_2_1_1 S32000_T_1_1_1 _8 _18 _20";
+            Eq(Run(new CalculateS32000(), sources + "K01000_T_1_1_27=1"), keys, 0, 100, 7, 0, 20000);
+            Eq(Run(new CalculateS32000(), sources + "K01000_T_1_1_26=1"), keys, 1, 200, 0, 60, 300);
+            Eq(Run(new CalculateS32000(), sources + "K01000_T_5_1_1=1 K01000_T_1_1_27=1"), keys, 2, 400, 0, 0, 800);
         }
 
         [Fact]

@@ -41,7 +41,11 @@ namespace Hand.Fendevio.Lambda
             grid.CellValueChanged += (s, e) =>
             {
                 if (!filling && e.RowIndex >= 0 && e.ColumnIndex == 1)
-                    InputValue((string)grid.Rows[e.RowIndex].Cells[0].Value, Convert.ToString(grid.Rows[e.RowIndex].Cells[1].Value));
+                {
+                    // The rows are refilled once the grid has finished the edit (Enter moves to the next row).
+                    string key = (string)grid.Rows[e.RowIndex].Cells[0].Value, value = Convert.ToString(grid.Rows[e.RowIndex].Cells[1].Value);
+                    BeginInvoke((Action)(() => InputValue(key, value)));
+                }
             };
 
             Panel bottom = new Panel { Dock = DockStyle.Bottom, Height = 30 };
