@@ -230,7 +230,9 @@ namespace Hand.Fendevio.Shohi35
 
             if (D["K01000_T_1_1_31"].C == Decimal.Zero && D["K01000_T_1_1_32"].S == "一月ごと" &&
                 (D["X_KAZEIKIKANTOera"].C == 4 && D["X_KAZEIKIKANTOyy"].C == 31 && D["X_KAZEIKIKANTOmm"].C <= 02 ||
-                (D["X_KAZEIKIKANTOera"].C == 4 && D["X_KAZEIKIKANTOyy"].C == 31 && D["X_KAZEIKIKANTOmm"].C == 03 && D["X_KAZEIKIKANTOdd"].C <= 31)))
+                (D["X_KAZEIKIKANTOera"].C == 4 && D["X_KAZEIKIKANTOyy"].C == 31 && D["X_KAZEIKIKANTOmm"].C == 03 && D["X_KAZEIKIKANTOdd"].C <= 31)) ||
+                D["K01000_T_1_1_31"].C == Decimal.Zero && D["K01000_T_1_1_32"].S != "一月ごと" &&
+                D["X_KAZEIKIKANTOera"].C == 4 && D["X_KAZEIKIKANTOyy"].C == 31 && D["X_KAZEIKIKANTOmm"].C <= 01)
             {
                 D["K01000_T_2_1_61"].S = Utility.GengoShortString(4);
             }
@@ -273,7 +275,7 @@ namespace Hand.Fendevio.Shohi35
                 }
                 else
                 {
-                    if (D["X_KAZEIKIKANTOera"].C == 4 && D["X_KAZEIKIKANTOyy"].C == 31 && D["X_KAZEIKIKANTOmm"].C <= 03 ||
+                    if (D["X_KAZEIKIKANTOera"].C == 4 && D["X_KAZEIKIKANTOyy"].C == 31 && D["X_KAZEIKIKANTOmm"].C >= 02 && D["X_KAZEIKIKANTOmm"].C <= 03 ||
                         (D["X_KAZEIKIKANTOera"].C == 4 && D["X_KAZEIKIKANTOyy"].C == 31 && D["X_KAZEIKIKANTOmm"].C == 04 && D["X_KAZEIKIKANTOdd"].C <= 30))
                     {
                         D["K01000_T_2_1_4"].C = D["X_KAZEIKIKANTOyy"].C - 30;

@@ -177,6 +177,7 @@ namespace ShohiDemo.Tests
             const string quarterly = Reiwa + "K01000_T_1_1_31=0 K01000_T_1_1_32=三月ごと ";
             Assert.Equal("令5/11/16-令6/2/15", NextPeriod(quarterly + Date("X_KAZEIKIKANTO", 5, 11, 15)));
             Assert.Equal("令5/12/1-令6/2/29", NextPeriod(quarterly + Date("X_KAZEIKIKANTO", 5, 11, 30)));
+            Assert.Equal("平31/2/1-平31/4/30", NextPeriod("K01000_T_1_1_60=平 K01000_T_1_1_61=平 K01000_T_1_1_31=0 K01000_T_1_1_32=三月ごと " + Date("X_KAZEIKIKANTO", 31, 1, 31)));
         }
 
         [Fact]
