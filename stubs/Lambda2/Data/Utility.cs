@@ -16,23 +16,23 @@ namespace Hand.Fendevio.Lambda
         private static decimal Scale(int digits_)
         {
             decimal s = 1m;
-            for (int i = 0; i < Math.Abs(digits_); i++) s *= 10m;
+            for (int i = 0; i < digits_; i++) s *= 10m;
             return s;
         }
 
-        /// <summary>Cuts toward zero at that many decimals; a negative count cuts tens, hundreds…</summary>
+        /// <summary>Cuts toward zero at that many decimals.</summary>
         public static decimal RoundDown(decimal value_, int digits_)
         {
             decimal s = Scale(digits_);
-            return digits_ >= 0 ? decimal.Truncate(value_ * s) / s : decimal.Truncate(value_ / s) * s;
+            return decimal.Truncate(value_ * s) / s;
         }
 
-        /// <summary>Rounds away from zero at that many decimals; a negative count at tens, hundreds…</summary>
+        /// <summary>Rounds away from zero at that many decimals.</summary>
         public static decimal RoundUp(decimal value_, int digits_)
         {
             decimal down = RoundDown(value_, digits_);
             if (down == value_) return down;
-            decimal step = digits_ >= 0 ? 1m / Scale(digits_) : Scale(digits_);
+            decimal step = 1m / Scale(digits_);
             return down + (value_ > 0 ? step : -step);
         }
 
