@@ -941,8 +941,7 @@ namespace Hand.Fendevio.Shohi35
                 }
             }
             // The 75% single-type rule. The first type, in order 1 to 6, whose share is 75 or more
-            // sets 2_1_2 to its number. Rates of 1 apply to the whole base. Because shares are cut
-            // to tens, a true 78% reads as 70 and does not qualify.
+            // sets 2_1_2 to its number, and that type's rate applies to the whole base.
             if (D["H05100_T_2_1_1"].I == (int)_30102._120.KeisanKazeihoushiki.Nashi)
             {
                 if (D["H05100_T_1_5_7"].C >= 75)
