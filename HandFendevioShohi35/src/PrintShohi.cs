@@ -197,8 +197,6 @@ namespace Hand.Fendevio.Shohi35
         /// </summary>
         public static void Reload(DataManager dm_, PrintPreviewDialog dialog_)
         {
-            string id = string.Empty;
-            
             dialog_.Document.DrawClassList.Clear();
 
             // Always uses the DataManager overload, so a preview opened for DATLST or LOGLST
