@@ -19,15 +19,15 @@ namespace Hand.Fendevio.Shohi35
                 Kurikoshi1(D, shinkokuKubunCD);
                 // Zennen is true only for a 2022 file, so the carry-over and deferral-flag branch
                 // runs only for that edition.
-                KurikoshiCommon1(D, D.FileEdition == "2022"); // 2022以前では親クラスの処理で空白化する。
+                KurikoshiCommon1(D, D.FileEdition == Program.OLDCHRISTIAN_ERA); // 2022以前では親クラスの処理で空白化する。
                 // The common steps run between the edition steps, so each later step reads fields
                 // already reset by the earlier ones.
-                Kurikoshi2(D, shinkokuKubunCD, D.FileEdition == "2022");
+                Kurikoshi2(D, shinkokuKubunCD, D.FileEdition == Program.OLDCHRISTIAN_ERA);
                 KurikoshiCommon2(D);
                 Kurikoshi3(D, shinkokuKubunCD);
                 KurikoshiCommon3(D, shinkokuKubunCD, false);
                 // Runs last, so its changes are applied on top of every reset above.
-                if (D.FileEdition == "2022") OldKurikoshiCommon(D);// 2022以前では追加の処理がある。
+                if (D.FileEdition == Program.OLDCHRISTIAN_ERA) OldKurikoshiCommon(D);// 2022以前では追加の処理がある。
             }
             catch
             {
@@ -195,7 +195,7 @@ namespace Hand.Fendevio.Shohi35
                 D["T02000_T_1_1_31"].SS = "0";
 
                 // その他の住宅用家屋の証明書
-                if (D.FileEdition == "2022")
+                if (D.FileEdition == Program.OLDCHRISTIAN_ERA)
                 {
                     // Only a 2022 file gets "1" here. Every other edition starts at "0".
                     D["T11000_T_1_1_71"].SS = "1";

@@ -15,10 +15,10 @@ namespace Hand.Fendevio.Shohi35
                 Yotei1(D);
 
                 // 共通の繰り越し処理が必要な項目に対処する
-                ConvertKurikoshi.KurikoshiCommon1(D,D.FileEdition  == "2022",true);
+                ConvertKurikoshi.KurikoshiCommon1(D,D.FileEdition  == Program.OLDCHRISTIAN_ERA,true);
 
                 // 専用の繰り越し処理が必要な項目に対処する
-                Yotei2(D, D.FileEdition == "2022");
+                Yotei2(D, D.FileEdition == Program.OLDCHRISTIAN_ERA);
 
                 // 共通の繰り越し処理２
                 ConvertKurikoshi.KurikoshiCommon2(D);
@@ -30,7 +30,7 @@ namespace Hand.Fendevio.Shohi35
                 ConvertKurikoshi.KurikoshiCommon3(D, shinkokuKubunCD, true);
 
                 // 旧版ファイル用の変数を設定する
-                if(D.FileEdition  == "2022")
+                if(D.FileEdition  == Program.OLDCHRISTIAN_ERA)
                     ConvertKurikoshi.OldKurikoshiCommon(D);
             }
             catch
