@@ -39,7 +39,7 @@ namespace Hand.Fendevio.Shohi35
         {
             get
             {
-                return "1.0";
+                return Program.VERSION;
             }
         }
         /// <summary>
@@ -125,7 +125,7 @@ namespace Hand.Fendevio.Shohi35
         {
             ProductName = "魔法陣 消費税 体験版";
             ProductVersion = ProgramVersion;
-            CopyRightYear = 2023.ToString();
+            CopyRightYear = Program.COPYRIGHTYEAR;
             // The first failure stops adding rows and shows the reinstall message. Rows already
             // added stay on the screen.
             try
