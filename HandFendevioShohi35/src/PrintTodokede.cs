@@ -140,7 +140,7 @@ namespace Hand.Fendevio.Shohi35
                         break;
                     case "K01000_T_1_1_71":
                     case "TS0400_T_1_1_15":
-                        work = VB.Strings.StrConv(dm_[((object)outrec_.FieldName).ToString()].S.Replace("　", "  "), VB.VbStrConv.Narrow, 0);
+                        work = VB.Strings.StrConv(dm_[outrec_.FieldName.ToString()].S.Replace("　", "  "), VB.VbStrConv.Narrow, 0);
                         outrec_.Text[0] = work.PadLeft(outrec_.OutFormat.固定桁数);
                         break;
 					 case "TS0202_T_1_1_13":
