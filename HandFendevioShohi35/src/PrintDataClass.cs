@@ -266,8 +266,7 @@ namespace Hand.Fendevio.Shohi35
                         // full-width space becomes two half-width spaces, so the column width
                         // stays the same after narrowing. PadRight only extends the text and never
                         // cuts a longer value.
-                        string tmp_ = Strings.StrConv(dm_[outrec_.FieldName.ToString()].S.Replace("　", "  "), VbStrConv.Narrow, 0);
-                        outrec_.Text[0] = tmp_.PadRight(outrec_.OutFormat.固定桁数);
+                        outrec_.Text[0] = Strings.StrConv(dm_[outrec_.FieldName.ToString()].S.Replace("　", "  "), VbStrConv.Narrow, 0).PadRight(outrec_.OutFormat.固定桁数);
                         break;
                     default:
                         if (outrec_.Jyoken.個別判定要素.Equals("年号"))

@@ -92,8 +92,6 @@ namespace Hand.Fendevio.Shohi35
 
             private void JyokenPrint(ref OutRecClass outrec_, DataManager dm_, int recno_)
             {
-                string work;
-
                 switch (outrec_.FieldName.ToString())
                 {
                     case "K01000_T_1_1_9":
@@ -132,16 +130,14 @@ namespace Hand.Fendevio.Shohi35
                     // When K01000_T_1_1_28 is 1, this field prints the text of K01000_T_1_1_11 in
                     // place of its own. Any other mode leaves the text as it is.
                     case "K01000_T_1_1_8":
-                        int wkmode = dm_["K01000_T_1_1_28"].I;
-                        if (wkmode.Equals(1))
+                        if (dm_["K01000_T_1_1_28"].I.Equals(1))
                         {
                             outrec_.Text[0] = dm_["K01000_T_1_1_11"].S;
                         }
                         break;
                     case "K01000_T_1_1_71":
                     case "TS0400_T_1_1_15":
-                        work = VB.Strings.StrConv(dm_[outrec_.FieldName.ToString()].S.Replace("　", "  "), VB.VbStrConv.Narrow, 0);
-                        outrec_.Text[0] = work.PadLeft(outrec_.OutFormat.固定桁数);
+                        outrec_.Text[0] = VB.Strings.StrConv(dm_[outrec_.FieldName.ToString()].S.Replace("　", "  "), VB.VbStrConv.Narrow, 0).PadLeft(outrec_.OutFormat.固定桁数);
                         break;
 					 case "TS0202_T_1_1_13":
                     case "TS0202_T_1_1_16":
