@@ -329,7 +329,7 @@ namespace Hand.Fendevio.Shohi35
                             return;
                         // The smaller font and the stretch apply only when the filing-type code is
                         // 1. Blank text has already returned with the layout unchanged.
-                        if (dm_["X_SHINKOKUKBNkubunCD"].C == 1)
+                        if (dm_["X_SHINKOKUKBNkubunCD"].C == (int)ShinkokuKubunCD.確定申告)
                         {
                             outrec_.Font = new Font("ＭＳ Ｐゴシック", 5, FontStyle.Regular, System.Drawing.GraphicsUnit.Millimeter);
                             outrec_.Stretch = 1.0f;
