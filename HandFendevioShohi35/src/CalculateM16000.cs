@@ -18,7 +18,7 @@ namespace Hand.Fendevio.Shohi35
 
                 // Flag 1 marks columns 8 and 9 as iki. Any other value makes them black, unless
                 // they are blue.
-                if ((Decimal)D["M16000_T_1_" + wk + "_7"].C == 1)
+                if (D["M16000_T_1_" + wk + "_7"].C == 1)
                 {
                     SetFieldAttribute(D["M16000_T_1_" + wk + "_8"], FieldAttribute.iki);
                     SetFieldAttribute(D["M16000_T_1_" + wk + "_9"], FieldAttribute.iki);

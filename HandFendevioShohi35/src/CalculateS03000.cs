@@ -16,10 +16,10 @@ namespace Hand.Fendevio.Shohi35
 
             // When the interval month count is zero, every date on the first period is cleared,
             // and the later checks on K01000_T_3_1_12 blank the era labels of all periods too.
-            bool stopflag = ((Decimal)D["K01000_T_3_1_12"].I == 0);
+            bool stopflag = (D["K01000_T_3_1_12"].I == 0);
 
             D["M15000_T_2_1_2"].C = stopflag ? 0 : D["X_KAZEIKIKANFROMyy"].C;
-            if ((Decimal)D["X_KAZEIKIKANFROMera"].C == 5)
+            if (D["X_KAZEIKIKANFROMera"].C == 5)
             {
                 D["M15000_T_2_1_2"].I += 30;
             }
@@ -29,7 +29,7 @@ namespace Hand.Fendevio.Shohi35
             // into month m + n and ends the day before the start day. With a 3-month interval, 4/1
             // ends in June and 4/15 ends on 7/14. Crossing month 12 moves into the next year.
             D["M15000_T_2_1_6"].C = stopflag ? 0 :
-                                    ((Decimal)D["M15000_T_2_1_4"].C == 1 ? 
+                                    (D["M15000_T_2_1_4"].C == 1 ? 
                                         (D["M15000_T_2_1_3"].C + D["K01000_T_3_1_12"].C - 1 > 12 ? 
                                             D["M15000_T_2_1_2"].C + 1 : 
                                             D["M15000_T_2_1_2"].C) : 
@@ -38,7 +38,7 @@ namespace Hand.Fendevio.Shohi35
                                             D["M15000_T_2_1_2"].C));
             wkend = D["M15000_T_2_1_3"].C + D["K01000_T_3_1_12"].C;
             D["M15000_T_2_1_7"].C = stopflag ? 0 :
-                                    ((Decimal)D["M15000_T_2_1_4"].C == 1 ? 
+                                    (D["M15000_T_2_1_4"].C == 1 ? 
                                         (wkend - 1 > 12 ? 
                                             wkend - 13 : 
                                             wkend - 1) : 
@@ -50,7 +50,7 @@ namespace Hand.Fendevio.Shohi35
             // one, capped at the month length. For example, a start on the 31st ending in a 28-day
             // month gives day 28.
             D["M15000_T_2_1_8"].C = stopflag ? 0 :
-                                    ((Decimal)D["M15000_T_2_1_4"].C == 1 ? 
+                                    (D["M15000_T_2_1_4"].C == 1 ? 
                                         D["M15000_T_3_1_1"].C : 
                                         (D["M15000_T_2_1_4"].C - 1 > D["M15000_T_3_1_1"].C ? 
                                             D["M15000_T_3_1_1"].C : 
@@ -59,10 +59,10 @@ namespace Hand.Fendevio.Shohi35
             // ends are on one scale. For example, from 4/1 to the following 3/31 gives 12 + 3 - 4
             // = 11, plus 1 because day 31 >= day 1, so 12 months. A missing end day gives 0
             // months.
-            if ((Decimal)D["X_KAZEIKIKANTOdd"].C != 0)
+            if (D["X_KAZEIKIKANTOdd"].C != 0)
             {
                 wkend = D["X_KAZEIKIKANTOyy"].C;
-                if ((Decimal)D["X_KAZEIKIKANFROMera"].C != D["X_KAZEIKIKANTOera"].C)
+                if (D["X_KAZEIKIKANFROMera"].C != D["X_KAZEIKIKANTOera"].C)
                 {
                     wkend += 30;
                 }
@@ -106,9 +106,9 @@ namespace Hand.Fendevio.Shohi35
                 if (wkyear != 0)
                 {
                     wk1 = CalculateK01000.CalcEndDay(D["M15000_T_2_" + index1 + "_6"].C, D["M15000_T_2_" + index1 + "_7"].C, "平");
-                    if ((Decimal)D["M15000_T_2_" + index1 + "_8"].C == wk1)
+                    if (D["M15000_T_2_" + index1 + "_8"].C == wk1)
                     {
-                        if ((Decimal)D["M15000_T_2_" + index1 + "_7"].C == 12)
+                        if (D["M15000_T_2_" + index1 + "_7"].C == 12)
                         {
                             D["M15000_T_2_" + index2 + "_2"].C = D["M15000_T_2_" + index1 + "_6"].C + 1;
                             D["M15000_T_2_" + index2 + "_3"].C = 1;
@@ -127,7 +127,7 @@ namespace Hand.Fendevio.Shohi35
                         D["M15000_T_2_" + index2 + "_4"].C = D["M15000_T_2_" + index1 + "_8"].C + 1;
                     }
 
-                    if ((Decimal)D["M15000_T_2_" + index2 + "_4"].C == 1)
+                    if (D["M15000_T_2_" + index2 + "_4"].C == 1)
                     {
                         if (D["M15000_T_2_" + index2 + "_3"].C + D["K01000_T_3_1_12"].C - 1 > 12)
                         {
@@ -155,7 +155,7 @@ namespace Hand.Fendevio.Shohi35
                     }
 
                     wk2 = CalculateK01000.CalcEndDay(D["M15000_T_2_" + index2 + "_6"].C, D["M15000_T_2_" + index2 + "_7"].C, "平");
-                    if ((Decimal)D["M15000_T_2_" + index2 + "_4"].C == 1)
+                    if (D["M15000_T_2_" + index2 + "_4"].C == 1)
                     {
                         D["M15000_T_2_" + index2 + "_8"].C = wk2;
                     }
@@ -193,21 +193,21 @@ namespace Hand.Fendevio.Shohi35
                 index1 = Convert.ToString(1 + idx);
 
                 // 開始日
-                if ((Decimal)D["K01000_T_3_1_12"].C == 0)
+                if (D["K01000_T_3_1_12"].C == 0)
                 {
                     D["M15000_T_2_" + index1 + "_13"].S = "";
                 }
                 else
                 {
-                    if ((Decimal)D["M15000_T_2_" + index1 + "_2"].C == 0)
+                    if (D["M15000_T_2_" + index1 + "_2"].C == 0)
                     {
                         D["M15000_T_2_" + index1 + "_13"].S = "";
                     }
                     else
                     {
-                        if ((Decimal)D["M15000_T_2_" + index1 + "_2"].C <= 30 ||
-                            ((Decimal)D["M15000_T_2_" + index1 + "_2"].C == 31 &&
-                                (Decimal)D["M15000_T_2_" + index1 + "_3"].C <= 4))
+                        if (D["M15000_T_2_" + index1 + "_2"].C <= 30 ||
+                            (D["M15000_T_2_" + index1 + "_2"].C == 31 &&
+                                D["M15000_T_2_" + index1 + "_3"].C <= 4))
                         { //平
                             D["M15000_T_2_" + index1 + "_13"].S = "平";
                         }
@@ -220,19 +220,19 @@ namespace Hand.Fendevio.Shohi35
 
                 // The label set above must exist before the year is adjusted. An era code of 0
                 // clears the year.
-                D["M15000_T_2_" + index1 + "_1"].C = (Decimal)Utility.GengoNo(D["M15000_T_2_" + index1 + "_13"].S);
+                D["M15000_T_2_" + index1 + "_1"].C = Utility.GengoNo(D["M15000_T_2_" + index1 + "_13"].S);
 
-                if ((Decimal)D["K01000_T_3_1_12"].C == 0 ||
-                    (Decimal)D["M15000_T_2_" + index1 + "_1"].C == 0)
+                if (D["K01000_T_3_1_12"].C == 0 ||
+                    D["M15000_T_2_" + index1 + "_1"].C == 0)
                 {
                     D["M15000_T_2_" + index1 + "_2"].C = 0;
                 }
                 else
                 {
-                    if ((Decimal)D["M15000_T_2_" + index1 + "_1"].C == 4 &&
-                        (Decimal)D["M15000_T_2_" + index1 + "_2"].C <= 30 ||
-                        ((Decimal)D["M15000_T_2_" + index1 + "_2"].C == 31 &&
-                            (Decimal)D["M15000_T_2_" + index1 + "_3"].C <= 4))
+                    if (D["M15000_T_2_" + index1 + "_1"].C == 4 &&
+                        D["M15000_T_2_" + index1 + "_2"].C <= 30 ||
+                        (D["M15000_T_2_" + index1 + "_2"].C == 31 &&
+                            D["M15000_T_2_" + index1 + "_3"].C <= 4))
                     { //平
                         D["M15000_T_2_" + index1 + "_2"].C = D["M15000_T_2_" + index1 + "_2"].C - 0;
                     }
@@ -243,21 +243,21 @@ namespace Hand.Fendevio.Shohi35
                 }
 
                 // 終了日
-                if ((Decimal)D["K01000_T_3_1_12"].C == 0)
+                if (D["K01000_T_3_1_12"].C == 0)
                 {
                     D["M15000_T_2_" + index1 + "_14"].S = "";
                 }
                 else
                 {
-                    if ((Decimal)D["M15000_T_2_" + index1 + "_6"].C == 0)
+                    if (D["M15000_T_2_" + index1 + "_6"].C == 0)
                     {
                         D["M15000_T_2_" + index1 + "_14"].S = "";
                     }
                     else
                     {
-                        if ((Decimal)D["M15000_T_2_" + index1 + "_6"].C <= 30 ||
-                            ((Decimal)D["M15000_T_2_" + index1 + "_6"].C == 31 &&
-                                (Decimal)D["M15000_T_2_" + index1 + "_7"].C <= 4))
+                        if (D["M15000_T_2_" + index1 + "_6"].C <= 30 ||
+                            (D["M15000_T_2_" + index1 + "_6"].C == 31 &&
+                                D["M15000_T_2_" + index1 + "_7"].C <= 4))
                         { //平
                             D["M15000_T_2_" + index1 + "_14"].S = "平";
                         }
@@ -268,19 +268,19 @@ namespace Hand.Fendevio.Shohi35
                     }
                 }
 
-                D["M15000_T_2_" + index1 + "_5"].C = (Decimal)Utility.GengoNo(D["M15000_T_2_" + index1 + "_14"].S);
+                D["M15000_T_2_" + index1 + "_5"].C = Utility.GengoNo(D["M15000_T_2_" + index1 + "_14"].S);
 
-                if ((Decimal)D["K01000_T_3_1_12"].C == 0 ||
-                    (Decimal)D["M15000_T_2_" + index1 + "_5"].C == 0)
+                if (D["K01000_T_3_1_12"].C == 0 ||
+                    D["M15000_T_2_" + index1 + "_5"].C == 0)
                 {
                     D["M15000_T_2_" + index1 + "_6"].C = 0;
                 }
                 else
                 {
-                    if ((Decimal)D["M15000_T_2_" + index1 + "_5"].C == 4 &&
-                        (Decimal)D["M15000_T_2_" + index1 + "_6"].C <= 30 ||
-                        ((Decimal)D["M15000_T_2_" + index1 + "_6"].C == 31 &&
-                            (Decimal)D["M15000_T_2_" + index1 + "_7"].C <= 4))
+                    if (D["M15000_T_2_" + index1 + "_5"].C == 4 &&
+                        D["M15000_T_2_" + index1 + "_6"].C <= 30 ||
+                        (D["M15000_T_2_" + index1 + "_6"].C == 31 &&
+                            D["M15000_T_2_" + index1 + "_7"].C <= 4))
                     { //平
                         D["M15000_T_2_" + index1 + "_6"].C = D["M15000_T_2_" + index1 + "_6"].C - 0;
                     }
@@ -290,7 +290,7 @@ namespace Hand.Fendevio.Shohi35
                     }
                 }
 
-                D["M15000_T_2_" + index1 + "_9"].C = (Decimal)Utility.GengoNo(D["M15000_T_2_" + index1 + "_15"].S);
+                D["M15000_T_2_" + index1 + "_9"].C = Utility.GengoNo(D["M15000_T_2_" + index1 + "_15"].S);
             }
 
             decimal wkindex;
@@ -305,7 +305,7 @@ namespace Hand.Fendevio.Shohi35
             D["S03000_T_1_1_3"].C = D["M15000_T_2_" + Convert.ToString(1 + wkindex) + "_11"].C;
             D["S03000_T_1_1_4"].C = D["M15000_T_2_" + Convert.ToString(1 + wkindex) + "_12"].C;
 
-            D["S03000_T_1_1_5"].C = (Decimal)Utility.GengoNo(D["S03000_T_1_1_31"].S);
+            D["S03000_T_1_1_5"].C = Utility.GengoNo(D["S03000_T_1_1_31"].S);
             D["S03000_T_1_1_9"].C = D["K01000_T_3_1_10"].C;
             D["S03000_T_1_1_10"].C = D["M15000_T_2_" + Convert.ToString(1 + wkindex) + "_1"].C;
             D["S03000_T_1_1_32"].S = D["M15000_T_2_" + Convert.ToString(1 + wkindex) + "_13"].S;
@@ -328,17 +328,17 @@ namespace Hand.Fendevio.Shohi35
                                             Utility.RoundDown(Math.Floor(D["S03000_T_1_1_9"].C / D["S03000_T_1_1_19"].C) * D["S03000_T_1_1_18"].C, 2));
             //月割は切り捨て
 
-            if ((((Decimal)D["X_KAZEIKIKANFROMera"].C == 5 &&
-                        (Decimal)D["X_KAZEIKIKANFROMyy"].C > 1) ||
-                    ((Decimal)D["X_KAZEIKIKANFROMera"].C == 5 &&
-                        (Decimal)D["X_KAZEIKIKANFROMyy"].C == 1 &&
-                        (Decimal)D["X_KAZEIKIKANFROMmm"].C >= 10)))
+            if (((D["X_KAZEIKIKANFROMera"].C == 5 &&
+                        D["X_KAZEIKIKANFROMyy"].C > 1) ||
+                    (D["X_KAZEIKIKANFROMera"].C == 5 &&
+                        D["X_KAZEIKIKANFROMyy"].C == 1 &&
+                        D["X_KAZEIKIKANFROMmm"].C >= 10)))
             {
                 // 22/78 applies when the start is era code 5, year 2 or later, or year 1 from
                 // month 10. For example, 780,000 gives 220,000. When SITRAN_T_1_8_3 is 0, the
                 // ratio goes through RoundDown first, so the last digits can differ from the
                 // direct division path.
-                D["S03000_T_1_1_21"].C = Utility.RoundDown((Decimal)D["SITRAN_T_1_8_3"].I == 0 ?
+                D["S03000_T_1_1_21"].C = Utility.RoundDown(D["SITRAN_T_1_8_3"].I == 0 ?
                                             D["S03000_T_1_1_20"].C * Utility.RoundDown(22m / 78m, 11) :
                                             D["S03000_T_1_1_20"].C * 22 / 78,
                                              2);
@@ -346,7 +346,7 @@ namespace Hand.Fendevio.Shohi35
             else
             {
                 // With this ratio, 630,000 gives 170,000.
-                D["S03000_T_1_1_21"].C = Utility.RoundDown((Decimal)D["SITRAN_T_1_8_3"].I == 0 ?
+                D["S03000_T_1_1_21"].C = Utility.RoundDown(D["SITRAN_T_1_8_3"].I == 0 ?
                                             D["S03000_T_1_1_20"].C * Utility.RoundDown(17m / 63m, 11) :
                                             D["S03000_T_1_1_20"].C * 17 / 63,
                                              2);
@@ -359,13 +359,13 @@ namespace Hand.Fendevio.Shohi35
             D["S03000_T_1_1_23"].SS = Convert.ToString(Utility.RoundDown(D["S03000_T_1_1_23"].C, 2));
             // The balance is the prorated amount less the entered amount, floored at zero. It
             // stays 0 when nothing was entered.
-            D["S03000_T_1_1_24"].C = ((Decimal)D["S03000_T_1_1_23"].C != 0 ?
+            D["S03000_T_1_1_24"].C = (D["S03000_T_1_1_23"].C != 0 ?
                                     Utility.NegativeToZero(D["S03000_T_1_1_20"].C - D["S03000_T_1_1_23"].C) :
                                     0);
 
             D["S03000_T_1_1_25"].SS = Convert.ToString(Utility.RoundDown(D["S03000_T_1_1_25"].C, 2));
             // This follows the same rule as the balance above, applied to the local share.
-            D["S03000_T_1_1_26"].C = ((Decimal)D["S03000_T_1_1_25"].C != 0 ?
+            D["S03000_T_1_1_26"].C = (D["S03000_T_1_1_25"].C != 0 ?
                                     Utility.NegativeToZero(D["S03000_T_1_1_21"].C - D["S03000_T_1_1_25"].C) :
                                     0);
 
