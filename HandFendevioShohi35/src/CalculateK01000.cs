@@ -44,7 +44,7 @@ namespace Hand.Fendevio.Shohi35
             // 5_1_1 is forced to 0 and made editable when the filing code is 2 or 4, when 25 is
             // 10,000,000 or less, or when 31 is 0. Rules later in the method read its value, so it
             // has to be set first.
-            if ((D["X_SHINKOKUKBNkubunCD"].I == 2 || D["X_SHINKOKUKBNkubunCD"].I == 4) ||
+            if ((D["X_SHINKOKUKBNkubunCD"].I == (int)ShinkokuKubunCD.中間 || D["X_SHINKOKUKBNkubunCD"].I == (int)ShinkokuKubunCD.更正の請求) ||
                 D["K01000_T_1_1_25"].C <= 10000000 || D["K01000_T_1_1_31"].I == 0)
             {
                 D["K01000_T_5_1_1"].A = FieldAttribute.Input;
@@ -123,7 +123,7 @@ namespace Hand.Fendevio.Shohi35
                 D["K01000_T_1_1_32"].S = "";
             }
 
-            if (D["X_SHINKOKUKBNkubunCD"].C == 1 || D["X_SHINKOKUKBNkubunCD"].C == 3)
+            if (D["X_SHINKOKUKBNkubunCD"].C == (int)ShinkokuKubunCD.確定 || D["X_SHINKOKUKBNkubunCD"].C == (int)ShinkokuKubunCD.修正確定)
             {
                 D["K01000_T_1_1_62"].A = FieldAttribute.Input;
                 D["K01000_T_1_1_63"].A = FieldAttribute.Input;
@@ -146,7 +146,7 @@ namespace Hand.Fendevio.Shohi35
                 D["X_TYUKANKIKANTOdd"].A = FieldAttribute.Display;
             }
 
-            if (D["X_SHINKOKUKBNkubunCD"].I == 1 || D["X_SHINKOKUKBNkubunCD"].I == 3)
+            if (D["X_SHINKOKUKBNkubunCD"].I == (int)ShinkokuKubunCD.確定 || D["X_SHINKOKUKBNkubunCD"].I == (int)ShinkokuKubunCD.修正確定)
             {
                 D["X_TYUKANKIKANFROMera"].C = 0;
             }
@@ -162,7 +162,7 @@ namespace Hand.Fendevio.Shohi35
             if (D["X_TYUKANKIKANFROMdd"].A != FieldAttribute.Display)
                 D["X_TYUKANKIKANFROMdd"].C = 0;
 
-            if (D["X_SHINKOKUKBNkubunCD"].I == 1 || D["X_SHINKOKUKBNkubunCD"].I == 3)
+            if (D["X_SHINKOKUKBNkubunCD"].I == (int)ShinkokuKubunCD.確定 || D["X_SHINKOKUKBNkubunCD"].I == (int)ShinkokuKubunCD.修正確定)
             {
                 D["X_TYUKANKIKANTOera"].C = 0;
             }

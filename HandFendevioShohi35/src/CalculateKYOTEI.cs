@@ -27,7 +27,7 @@ namespace Hand.Fendevio.Shohi35
         public void Calculate(DataManager D, EventArgs eventArgs_)
         {
             //特例による届出書の時は申告区分コードを27とする
-            D["X_SHINKOKUKBNkubunCD"].C = 27;
+            D["X_SHINKOKUKBNkubunCD"].C = (int)ShinkokuKubunCD.申告不要等;
 
             if (D["K01000_T_1_1_28"].C == Decimal.Zero)
             {
