@@ -24,9 +24,6 @@ namespace Hand.Fendevio.Shohi35
         public void Calculate(Hand.Fendevio.Lambda.DataManager D, EventArgs eventArgs_)
         {
 
-            bool fl_grp =
-               D["K01000_T_5_1_1"].I == 1;
-
             // Set the mode before any field below, since every field branches on it. If
             // K01000_T_5_1_1 is 0, the mode is 0, or 1 when K01000_T_1_1_26 is nonzero. Otherwise
             // it is 1 only when K01000_T_5_1_1 is 1 and K01000_T_1_1_27 is 0, and 2 in every other
