@@ -526,8 +526,8 @@ namespace Hand.Fendevio.Shohi35
             // office name still yields the title on its own.
             D["KZDAIR_T_1_1_5"].S = D["X_ZEIMUSHOzeimushoNM"].S + "税務署長";
             // X_ZEIRISHIKBN selects the source. With 0 the agent name is used, and with any other
-            // value the office name is used. Line 498 picks the registration number by the same
-            // rule, so the two must stay in step.
+            // value the office name is used. KZDAIR_T_1_1_18 picks the registration number by the
+            // same rule, so the two must stay in step.
             D["KZDAIR_T_1_1_6"].S = D["X_ZEIRISHIKBN"].C == 0 ? D["X_ZEIRISHINM"].S : D["X_ZEIRISHIJIMUSYONM"].S;
             // The office name is always copied here, whatever X_ZEIRISHIKBN holds, so with a
             // non-zero value it appears in both this field and the name field.
