@@ -1,4 +1,4 @@
-// Return data (issue 4): new, open and save, the input sheets and the forms' calculations.
+// Return data: new, open and save, the input sheets and the forms' calculations.
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -1,4 +1,4 @@
-// Carry forward, amended and interim data (issue 5): the jobs as FormMain runs them, then their rules.
+// Carry forward, amended and interim data: the jobs as FormMain runs them, then their rules.
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -1,4 +1,4 @@
-// Data lists (issue 5): the amended, interim and status screens as FormMain's menu opens them, with
+// Data lists: the amended, interim and status screens as FormMain's menu opens them, with
 // their search and option forms, then the rules of their filters.
 using System;
 using System.Collections.Generic;

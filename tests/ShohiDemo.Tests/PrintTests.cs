@@ -1,4 +1,4 @@
-// Printing (issue 6): preview, blank-form and OCR print, data-list print as the program joins them,
+// Printing: preview, blank-form and OCR print, data-list print as the program joins them,
 // then the print rules they rest on.
 using System;
 using System.Collections.Generic;

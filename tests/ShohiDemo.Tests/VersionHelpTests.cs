@@ -1,4 +1,4 @@
-// Version information and help (issue 7).
+// Version information and help.
 using System;
 using System.CodeDom.Compiler;
 using System.Collections.Generic;
