@@ -4,31 +4,14 @@ using System.Windows.Forms;
 
 namespace Infragistics.Win.Misc
 {
-    /// <summary>The inner margin of a group box; setting a side moves its contents.</summary>
-    public class ContentPadding
-    {
-        private readonly Control owner;
-
-        internal ContentPadding(Control owner_)
-        {
-            owner = owner_;
-        }
-
-        public int Left
-        {
-            get { return owner.Padding.Left; }
-            set { owner.Padding = new Padding(value, owner.Padding.Top, owner.Padding.Right, owner.Padding.Bottom); }
-        }
-    }
-
     public class UltraGroupBox : GroupBox, ISupportInitialize
     {
         public UltraGroupBox()
         {
-            ContentPadding = new ContentPadding(this);
+            ContentPadding = new Margins(this);
         }
 
-        public ContentPadding ContentPadding { get; private set; }
+        public Margins ContentPadding { get; private set; }
 
         public void BeginInit()
         {
