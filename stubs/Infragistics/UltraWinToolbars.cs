@@ -64,12 +64,12 @@ namespace Infragistics.Win.UltraWinToolbars
         }
     }
 
-    public class ToolsCollection
+    public class RootToolsCollection
     {
         private readonly List<ToolBase> tools = new List<ToolBase>();
         private readonly UltraToolbarsManager manager;
 
-        internal ToolsCollection(UltraToolbarsManager manager_)
+        internal RootToolsCollection(UltraToolbarsManager manager_)
         {
             manager = manager_;
         }
@@ -119,14 +119,14 @@ namespace Infragistics.Win.UltraWinToolbars
         public UltraToolbarsManager(IContainer container_)
         {
             if (container_ != null) container_.Add(this);
-            Tools = new ToolsCollection(this);
+            Tools = new RootToolsCollection(this);
             MenuSettings = new MenuSettings();
             ToolbarSettings = new ToolbarSettings(strip);
         }
 
         public event ToolClickEventHandler ToolClick;
 
-        public ToolsCollection Tools { get; private set; }
+        public RootToolsCollection Tools { get; private set; }
         public MenuSettings MenuSettings { get; private set; }
         public ToolbarSettings ToolbarSettings { get; private set; }
 
