@@ -107,8 +107,8 @@ namespace Hand.Fendevio.Lambda
         {
             string name = textName.Text.Trim();
             string number = textNumber.Text.Trim();
-            int start = textDateStartYY.Value > 0 ? (EraBase[5] + (int)textDateStartYY.Value) * 100 + (int)System.Math.Max(textDateStartMM.Value, 1) : 0;
-            int end = textDateEndYY.Value > 0 ? (EraBase[5] + (int)textDateEndYY.Value) * 100 + (int)(textDateEndMM.Value > 0 ? textDateEndMM.Value : 12) : 0;
+            int start = textDateStartYY.Value > 0 ? (EraBase[(int)Gengo.令和] + (int)textDateStartYY.Value) * 100 + (int)System.Math.Max(textDateStartMM.Value, 1) : 0;
+            int end = textDateEndYY.Value > 0 ? (EraBase[(int)Gengo.令和] + (int)textDateEndYY.Value) * 100 + (int)(textDateEndMM.Value > 0 ? textDateEndMM.Value : 12) : 0;
             List<string> kinds = new List<string>();
             foreach (int i in listKind.CheckedIndices) kinds.Add(LambdaMainProperty.ShinkokuKubunNo(Kinds[i].Value).ToString());
             bool syuseiOnly = checkSyusei.Checked;
