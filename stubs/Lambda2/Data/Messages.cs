@@ -64,8 +64,7 @@ namespace Hand.Fendevio.Lambda
         {
             Message m;
             if (!catalog.TryGetValue(id_, out m)) throw new LambdaException("メッセージ " + id_ + " がありません");
-            DialogResult r = Show(string.Format(m.Text, args_ ?? new string[0]), m.Title, m.Buttons, m.Icon);
-            return id_ + r.ToString();
+            return id_ + Show(string.Format(m.Text, args_ ?? new string[0]), m.Title, m.Buttons, m.Icon).ToString();
         }
 
         public static void SimpleMessageShow(string title_, string message_, string detail_, string code_)
